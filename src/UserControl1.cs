@@ -64,9 +64,9 @@ namespace listView_clerk
 						}
 						catch
 						{
-							// If either cell fails to parse as a number, the two rows count as
-							// equal.
-							return 0;
+							// A cell that is not a number sorts before the numbers, as an unparsed
+							// date does, and two such cells count as equal.
+							return double.TryParse(aa.SubItems[columnNum].Text,out iRes).CompareTo(double.TryParse(bb.SubItems[columnNum].Text,out iRes));
 						}
 						if(iRes<0)
 							return -1;
@@ -105,13 +105,12 @@ namespace listView_clerk
 				{
 					if(aa.SubItems[0].Text=="总计:" || bb.SubItems[0].Text=="总计:")
 						return -1;
-					if((aa.SubItems[columnNum].Text==null) && (bb.SubItems[columnNum].Text==null))
+					if((aa.SubItems[columnNum].Text==null || aa.SubItems[columnNum].Text.Trim()==string.Empty) && (bb.SubItems[columnNum].Text==null || bb.SubItems[columnNum].Text.Trim()==string.Empty))
 						return 0;
-					// In descending order, only null text is checked, and null cells go after
-					// filled ones.
-					if((aa.SubItems[columnNum].Text==null) && (bb.SubItems[columnNum].Text!=null))
+					// In descending order, blank or whitespace-only cells go after filled ones.
+					if((aa.SubItems[columnNum].Text==null || aa.SubItems[columnNum].Text.Trim()==string.Empty) && (bb.SubItems[columnNum].Text!=null))
 						return 1;
-					if((aa.SubItems[columnNum].Text!=null) && (bb.SubItems[columnNum].Text==null))
+					if((aa.SubItems[columnNum].Text!=null) && (bb.SubItems[columnNum].Text==null || bb.SubItems[columnNum].Text.Trim()==string.Empty))
 						return -1;
 					if(iSortTye==1)
 					{
@@ -121,7 +120,7 @@ namespace listView_clerk
 						}
 						catch
 						{
-							return 0;
+							return -1*double.TryParse(aa.SubItems[columnNum].Text,out iRes).CompareTo(double.TryParse(bb.SubItems[columnNum].Text,out iRes));
 						}
 						if(iRes<0)
 							return 1;

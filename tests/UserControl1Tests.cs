@@ -49,6 +49,14 @@ public class UserControl1Tests
         Assert.Equal("3;12;100;", c.Cells(0));
         c.ClickHeader(1);
         Assert.Equal("2025-01-09;2024-03-01;2023-12-31;", c.Cells(1));
+
+        c = Make(new[] { "a", "5" }, new[] { "b", "" }, new[] { "c", "x" }, new[] { "d", "12" }, new[] { "e", "3" });
+        c.InitTypeList();
+        c.typeList[1] = 1;
+        c.ClickHeader(1);
+        Assert.Equal("12;5;3;x;;", c.Cells(1));
+        c.ClickHeader(1);
+        Assert.Equal(";x;3;5;12;", c.Cells(1));
     }
 
     [Fact]
@@ -91,18 +99,20 @@ public class UserControl1Tests
     }
 
     [Fact]
-    public void BlankCellsComeFirstInAscendingOrder()
+    public void BlankCellsComeFirstAscendingAndLastDescending()
     {
         Assert.Equal(-1, Compare(true, 1, " ", "5"));
         Assert.Equal(1, Compare(true, 1, "5", ""));
         Assert.Equal(0, Compare(true, 1, "", " "));
+        Assert.Equal(1, Compare(false, 2, "", "1799-12-31"));
     }
 
     [Fact]
-    public void UnparsedCellsCountAsEqualNumbersOrOldDates()
+    public void UnparsedCellsSortAsTheLeastNumbersOrOldDates()
     {
-        Assert.Equal(0, Compare(true, 1, "x", "5"));
-        Assert.Equal(0, Compare(false, 1, "5", "x"));
+        Assert.Equal(-1, Compare(true, 1, "x", "5"));
+        Assert.Equal(-1, Compare(false, 1, "5", "x"));
+        Assert.Equal(0, Compare(true, 1, "x", "y"));
         Assert.True(Compare(true, 2, "not a date", "1900-01-01") < 0);
         Assert.True(Compare(false, 2, "not a date", "1900-01-01") > 0);
         Assert.True(Compare(true, 2, "not a date", "1799-12-31") > 0);
