@@ -44,10 +44,10 @@ namespace listView_clerk
 
 				if(bAscending)
 				{
-					// Whenever either row's first cell is "总计:", the result is -1, whichever side
-					// that row is on.
+					// The total row, whose first cell is "总计:", goes after every other row in
+					// either order.
 					if(aa.SubItems[0].Text=="总计:" || bb.SubItems[0].Text=="总计:")
-						return -1;
+						return (aa.SubItems[0].Text=="总计:").CompareTo(bb.SubItems[0].Text=="总计:");
 					// In ascending order, blank or whitespace-only cells come before filled ones,
 					// and two blanks count as equal.
 					if((aa.SubItems[columnNum].Text==null || aa.SubItems[columnNum].Text.Trim()==string.Empty) && (bb.SubItems[columnNum].Text==null || bb.SubItems[columnNum].Text.Trim()==string.Empty))
@@ -104,7 +104,7 @@ namespace listView_clerk
 				else
 				{
 					if(aa.SubItems[0].Text=="总计:" || bb.SubItems[0].Text=="总计:")
-						return -1;
+						return (aa.SubItems[0].Text=="总计:").CompareTo(bb.SubItems[0].Text=="总计:");
 					if((aa.SubItems[columnNum].Text==null || aa.SubItems[columnNum].Text.Trim()==string.Empty) && (bb.SubItems[columnNum].Text==null || bb.SubItems[columnNum].Text.Trim()==string.Empty))
 						return 0;
 					// In descending order, blank or whitespace-only cells go after filled ones.

@@ -50,13 +50,13 @@ public class UserControl1Tests
         c.ClickHeader(1);
         Assert.Equal("2025-01-09;2024-03-01;2023-12-31;", c.Cells(1));
 
-        c = Make(new[] { "a", "5" }, new[] { "b", "" }, new[] { "c", "x" }, new[] { "d", "12" }, new[] { "e", "3" });
+        c = Make(new[] { "a", "5" }, new[] { "b", "" }, new[] { "c", "x" }, new[] { "d", "12" }, new[] { "e", "3" }, new[] { "总计:", "20" });
         c.InitTypeList();
         c.typeList[1] = 1;
         c.ClickHeader(1);
-        Assert.Equal("12;5;3;x;;", c.Cells(1));
+        Assert.Equal("12;5;3;x;;20;", c.Cells(1));
         c.ClickHeader(1);
-        Assert.Equal(";x;3;5;12;", c.Cells(1));
+        Assert.Equal(";x;3;5;12;20;", c.Cells(1));
     }
 
     [Fact]
@@ -119,10 +119,10 @@ public class UserControl1Tests
     }
 
     [Fact]
-    public void TotalRowGivesMinusOneOnEitherSide()
+    public void TotalRowGoesLastInEitherOrder()
     {
-        Assert.Equal(-1, Compare(true, 0, "总计:", "a", 0));
-        Assert.Equal(-1, Compare(true, 0, "a", "总计:", 0));
+        Assert.Equal(1, Compare(true, 0, "总计:", "a", 0));
         Assert.Equal(-1, Compare(false, 1, "5", "总计:", 0));
+        Assert.Equal(0, Compare(false, 1, "总计:", "总计:", 0));
     }
 }
